@@ -170,6 +170,7 @@ public class swipe : MonoBehaviour
 
     void Update()
     {
+        pc_control();
         // Only the first touch is read; a swipe is judged on release against the point where it
         // began.
         if (Input.touches.Length > 0)
