@@ -7,15 +7,28 @@ using Xunit;
 static class Play
 {
 	/// <summary>The example's race scene, registered under a level name and loaded.</summary>
-	public static Race Level(string name = "Level_1", int laps = 2, System.Action before = null)
+	public static Menu menu;
+
+	/// <summary>The scenes in build order; the race is built for whichever level loads.</summary>
+	static Race Scenes(string name, int laps = 2, System.Action before = null)
 	{
 		Host.Reset();
 		Spawned.all.Clear();
 		before?.Invoke();
 		Race r = null;
-		Host.Scene(name, () => r = Race.Build(laps));
+		Host.Scene("bef_menu", () => { });
+		Host.Scene("menu", () => menu = global::Menu.Build());
+		for (int i = 1; i <= 5; i++) Host.Scene("Level_" + i, () => r = Race.Build(laps));
 		Host.Load(name);
 		return r;
+	}
+
+	public static Race Level(string name = "Level_1", int laps = 2, System.Action before = null) => Scenes(name, laps, before);
+
+	public static Menu Menu(System.Action before = null)
+	{
+		Scenes("menu", 2, before);
+		return menu;
 	}
 
 	/// <summary>The race, past its intro: the rider's collider is a trigger again.</summary>
