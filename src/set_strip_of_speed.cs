@@ -13,7 +13,7 @@ public class set_strip_of_speed : MonoBehaviour {
 	
 	}
 	
-	void update()
+	void Update()
     {
         pos = Camera.main.WorldToScreenPoint(reff.transform.position);
         print(pos);

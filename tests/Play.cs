@@ -14,6 +14,7 @@ static class Play
 	{
 		Host.Reset();
 		Spawned.all.Clear();
+		set_forward_if_crossed_by_player.vehicle_crossed = 0;
 		before?.Invoke();
 		Race r = null;
 		Host.Scene("bef_menu", () => { });
