@@ -29,6 +29,13 @@ public class set_texture_of_bike_and_deactive_when_anim_complete : MonoBehaviour
 		gameObject.SetActive(false);
 		Invoke ("reset",invoke_time);
 	}
+
+	void Update () {
+		if(!initialize){
+			initialize = true;
+			start ();
+		}
+	}
 	
 	
 	void OnTriggerEnter(Collider col){

@@ -25,7 +25,8 @@ public class Menu
 
 	static set_texture_of_bike_and_deactive_when_anim_complete Rider(int i, GameObject start_bg)
 	{
-		GameObject o = Race.Obj("menu_bike" + i);
+		GameObject o = Hidden("menu_bike" + i);
+		o.AddComponent<BoxCollider>();
 		o.AddComponent<AudioSource>();
 		o.AddComponent<Animation>();
 		var r = o.AddComponent<set_texture_of_bike_and_deactive_when_anim_complete>();

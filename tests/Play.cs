@@ -15,6 +15,8 @@ static class Play
 		Host.Reset();
 		Spawned.all.Clear();
 		set_forward_if_crossed_by_player.vehicle_crossed = 0;
+		menu_initializer.ist_time = handle_intro_and_play.ist_time = menu_start.show_admob_once = true;
+		handle_canvas_while_playing.show_menuAd = level_selection.onceAd = false;
 		before?.Invoke();
 		Race r = null;
 		Host.Scene("bef_menu", () => { });
