@@ -107,6 +107,7 @@ public class Menu
 		m.fade = levels_bg.AddComponent<level_screen_fade_inout>();
 		levels_bg.AddComponent<GUITexture>();
 		m.fade.change = 2;
+		m.fade.enabled = false;
 		m.fade.sp = Race.Many(5, i => Hidden("level_image" + (i + 1)));
 
 		m.inap = inap_bg.AddComponent<inap_purchase>();
