@@ -4,8 +4,6 @@ using Xunit;
 
 public class EffectTests
 {
-	static void Up() { Host.Swipe(new Vector2(500, 100), new Vector2(500, 600)); Host.Run(0.1f); }
-	static void Down() { Host.Swipe(new Vector2(500, 600), new Vector2(500, 100)); Host.Run(0.1f); }
 
 	static help_boost_slowdown Lessons()
 	{
@@ -31,7 +29,7 @@ public class EffectTests
 		Assert.True(help.boost_pallet.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(new[] { 2, 3, 3 }, new[] { PlayerPrefs.GetInt("Revive_chance"), PlayerPrefs.GetInt("boost_motion"), PlayerPrefs.GetInt("slow_motion") });
-		Up();
+		Play.Up();
 		Assert.False(help.help_cat_main.activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		Host.Run(7.8f);
@@ -40,9 +38,9 @@ public class EffectTests
 		Assert.True(help.help_nested_cats[1].activeSelf);
 		Assert.True(help.slow_down_pallet.activeSelf);
 		Assert.Equal(0, Time.timeScale);
-		Up();
+		Play.Up();
 		Assert.True(help.help_nested_cats[1].activeSelf);
-		Down();
+		Play.Down();
 		Assert.False(help.help_nested_cats[1].activeSelf);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(3, PlayerPrefs.GetInt("boost_motion"));

@@ -16,7 +16,7 @@ public class Menu
 	public animated_text win_text;
 	public set_texture_of_bike_and_deactive_when_anim_complete[] riders;
 
-	static GameObject Hidden(string name)
+	public static GameObject Hidden(string name)
 	{
 		GameObject o = Race.Obj(name);
 		o.SetActive(false);

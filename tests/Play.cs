@@ -44,6 +44,10 @@ static class Play
 		return r;
 	}
 
+	/// <summary>A vertical swipe over three frames, and a moment for it to take effect.</summary>
+	public static void Up() { Host.Swipe(new Vector2(500, 100), new Vector2(500, 600)); Host.Run(0.1f); }
+	public static void Down() { Host.Swipe(new Vector2(500, 600), new Vector2(500, 100)); Host.Run(0.1f); }
+
 	/// <summary>A pickup or hazard with this tag dropped on the rider, met in the next frame.</summary>
 	public static GameObject Drop(Race r, string tag)
 	{

@@ -46,8 +46,6 @@ public class RideTests
 		Assert.InRange(Lane(r), -15.25f, -14);
 	}
 
-	static void Up() { Host.Swipe(new Vector2(500, 100), new Vector2(500, 600)); Host.Run(0.1f); }
-	static void Down() { Host.Swipe(new Vector2(500, 600), new Vector2(500, 100)); Host.Run(0.1f); }
 
 	[Fact]
 	public void R4_boost_and_slow_motion()
@@ -57,7 +55,7 @@ public class RideTests
 		PlayerPrefs.SetInt("play_help_slow_motion", 1);
 		PlayerPrefs.SetInt("boost_motion", 2);
 		PlayerPrefs.SetInt("slow_motion", 1);
-		Up();
+		Play.Up();
 		Assert.Equal(2, Time.timeScale);
 		Assert.True(r.hits.have_shield);
 		Assert.True(r.input.nitro.activeSelf);
@@ -70,7 +68,7 @@ public class RideTests
 		Assert.False(r.input.nitro.activeSelf);
 		Assert.False(r.input.boost_motion_pallet.activeSelf);
 
-		Down();
+		Play.Down();
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.True(r.input.slow_motion_pallet.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("slow_motion"));
@@ -88,19 +86,19 @@ public class RideTests
 		PlayerPrefs.SetInt("play_help_boost_motion", 1);
 		PlayerPrefs.SetInt("play_help_slow_motion", 1);
 		PlayerPrefs.SetInt("boost_motion", 1);
-		Up();
-		Down();
+		Play.Up();
+		Play.Down();
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(r.input.in_normal_state);
 
 		PlayerPrefs.SetInt("no_more_boost", 1);
 		AudioSource said = r.sound.GetComponent<sounds>().got_somthing_sound_obj.GetComponent<AudioSource>();
-		Up();
+		Play.Up();
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("got7", said.clip.name);
 		said.clip = null;
 		Host.Run(1);
-		Up();
+		Play.Up();
 		Assert.Null(said.clip);
 	}
 }

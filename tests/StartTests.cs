@@ -64,9 +64,9 @@ public class StartTests
 		fade_out.gameObject.AddComponent<fadout>().change = 1;
 		var heartbeat = Race.Obj("heartbeat").AddComponent<play_bth_heartbeat>();
 		heartbeat.at_intro_seen = true;
-		heartbeat.three_two_one = Race.Many(3, i => { GameObject o = Race.Obj("beat" + i); o.SetActive(false); return o; });
+		heartbeat.three_two_one = Race.Many(3, i => Menu.Hidden("beat" + i));
 		var count = Race.Obj("count").AddComponent<lev_2_canvas>();
-		count.three_two_one = Race.Many(4, i => { GameObject o = Race.Obj("count" + i); o.SetActive(false); return o; });
+		count.three_two_one = Race.Many(4, i => Menu.Hidden("count" + i));
 		Host.Frame();
 		Assert.True(heartbeat.three_two_one[0].activeSelf);
 		Assert.True(count.three_two_one[0].activeSelf);
@@ -120,7 +120,7 @@ public class StartTests
 			Host.Reset();
 			PlayerPrefs.SetInt("Health", health);
 			var pallet = Race.Obj("pallet").AddComponent<activate_health_pallet>();
-			pallet.pallet = Race.Many(3, i => { GameObject o = Race.Obj("pallet" + i); o.SetActive(false); return o; });
+			pallet.pallet = Race.Many(3, i => Menu.Hidden("pallet" + i));
 			Host.Frame();
 			Assert.True(pallet.pallet[(health - 6) / 2].activeSelf);
 			Assert.Single(pallet.pallet, o => o.activeSelf);

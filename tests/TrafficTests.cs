@@ -85,8 +85,8 @@ public class TrafficTests
 		GameObject[][] sets = Race.Many(6, s => Race.Many(6, i => Race.Obj("Waypoint")));
 		hurdles.h_1 = sets[0]; hurdles.h_2 = sets[1]; hurdles.h_3 = sets[2];
 		hurdles.h_4 = sets[3]; hurdles.h_5 = sets[4]; hurdles.h_6 = sets[5];
-		hurdles.ambulance_hurdle = Race.Many(6, i => { GameObject o = Race.Obj("ambulance" + i); o.SetActive(false); return o; });
-		hurdles.cones = Race.Many(6, i => { GameObject o = Race.Obj("cones" + i); o.SetActive(false); return o; });
+		hurdles.ambulance_hurdle = Race.Many(6, i => Menu.Hidden("ambulance" + i));
+		hurdles.cones = Race.Many(6, i => Menu.Hidden("cones" + i));
 		hurdles.activate_hurdel = true;
 		hurdles.player = r.parent;
 		hurdles.readjust_using_this_obj = Race.Obj("reset_point");
