@@ -111,6 +111,7 @@ public class Race
 		Animation rider_anim = r.rider.AddComponent<Animation>();
 		rider_anim["slow_run"].length = 1;
 		rider_anim["stop_run"].length = 1;
+		rider_anim["waving_hand"].length = 1;
 
 		r.hits = r.rider.AddComponent<colission>();
 		r.hits.homove_obj = r.parent;
