@@ -19,7 +19,8 @@ public static class Program
 		Host.Scene("Level_1", () => r = Race.Build());
 		Host.Load("Level_1");
 		handle_canvas_while_playing c = r.panels;
-		for (int frame = 1; frame <= 180 * 60; frame++)
+		int frame;
+		for (frame = 1; frame <= 180 * 60; frame++)
 		{
 			int key = frame / 120 - 1;
 			if (frame % 120 == 0 && key < keys.Length) Host.Press(keys[key]);
@@ -38,6 +39,7 @@ public static class Program
 				break;
 			}
 		}
+		if (frame > 180 * 60) Console.WriteLine("no result or death panel after 3 minutes of play");
 		foreach (Exception e in Host.Errors) Console.WriteLine("error: " + e.Message);
 	}
 }
