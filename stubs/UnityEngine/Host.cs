@@ -133,12 +133,15 @@ namespace UnityEngine
 		static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
 		static IEnumerable<MonoBehaviour> Scripts(GameObject g) => g.components.OfType<MonoBehaviour>().ToList();
 
+		static void Wake(MonoBehaviour b)
+		{
+			if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
+			if (b.enabled) Send(b, "OnEnable");
+		}
+
 		internal static void Added(MonoBehaviour b)
 		{
-			if (!running || !b.gameObject.inScene || !b.gameObject.activeInHierarchy) return;
-			b.awoken = true;
-			Send(b, "Awake");
-			if (b.enabled) Send(b, "OnEnable");
+			if (running && b.gameObject.inScene && b.gameObject.activeInHierarchy) Wake(b);
 		}
 
 		internal static void Activated(GameObject g)
@@ -146,11 +149,7 @@ namespace UnityEngine
 			if (!running || !g.inScene) return;
 			foreach (GameObject o in Tree(g).ToList())
 				if (o.activeInHierarchy)
-					foreach (MonoBehaviour b in Scripts(o))
-					{
-						if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
-						if (b.enabled) Send(b, "OnEnable");
-					}
+					foreach (MonoBehaviour b in Scripts(o)) Wake(b);
 		}
 
 		internal static void Deactivating(GameObject g)
@@ -294,7 +293,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList())
 				if (g.activeInHierarchy)
 					foreach (MonoBehaviour b in Scripts(g))
-						if (!b.awoken && !b.destroyed) { b.awoken = true; Send(b, "Awake"); if (b.enabled) Send(b, "OnEnable"); }
+						if (!b.awoken && !b.destroyed) Wake(b);
 			foreach (MonoBehaviour b in objects.SelectMany(Scripts).ToList())
 				if (Live(b) && !b.started) { b.started = true; Send(b, "Start"); }
 
