@@ -6,11 +6,14 @@ using Xunit;
 /// <summary>Starts each test on an empty world; the engine's state is global.</summary>
 static class Play
 {
-	/// <summary>The example's race scene, registered under a level name and loaded.</summary>
+	/// <summary>The menu scene last built.</summary>
 	public static Menu menu;
 
-	/// <summary>The scenes in build order; the race is built for whichever level loads.</summary>
-	static Race Scenes(string name, int laps = 2, System.Action before = null)
+	/// <summary>
+	/// Registers the scenes in build order (the example's race for each level) and loads one; returns
+	/// the race when a level loads.
+	/// </summary>
+	public static Race Level(string name = "Level_1", int laps = 2, System.Action before = null)
 	{
 		Host.Reset();
 		Spawned.all.Clear();
@@ -26,11 +29,9 @@ static class Play
 		return r;
 	}
 
-	public static Race Level(string name = "Level_1", int laps = 2, System.Action before = null) => Scenes(name, laps, before);
-
 	public static Menu Menu(System.Action before = null)
 	{
-		Scenes("menu", 2, before);
+		Level("menu", 2, before);
 		return menu;
 	}
 
