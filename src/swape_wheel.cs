@@ -1,8 +1,9 @@
 /*
  * Starts a wheel spin from a downward swipe when a daily spin is available. A touch that has moved
- * more than swape_distt from where it began, mostly vertically and downward, sets the wheel's
- * speed from the swipe length. It then uses up one spin and blocks further swipes until
- * wait_for_touch_again is cleared.
+ * more than swape_distt from where it began, mostly vertically and downward, starts the wheel's
+ * spin through daily_deal_handler.rotate_wheel (one chance spent, label, tick, shine, and its
+ * wait_for_touch_again blocking spins until the wheel stops), then sets the wheel's speed and the
+ * overlay's range from the swipe length.
  */
 using UnityEngine;
 
@@ -41,10 +42,11 @@ public class swape_wheel : MonoBehaviour {
                     {
                         if (Mathf.Abs(end_point.x - start_point.x) < Mathf.Abs(end_point.y - start_point.y))
                         {
-                            if (end_point.y < start_point.y)
+                            daily_deal_handler handler = wheel.GetComponent<rotate_wheel>().main_obj.GetComponent<daily_deal_handler>();
+                            if (end_point.y < start_point.y && !handler.wait_for_touch_again)
                             {
 
-                                wait_for_touch_again = true;
+                                handler.rotate_wheel();
                                 float temp = current_swipe_dir.magnitude;
                                 // The length is capped at 1500 and halved, so the speed ranges
                                 // from swape_distt/2 to 750. For example, a 1000-pixel swipe gives
@@ -54,11 +56,7 @@ public class swape_wheel : MonoBehaviour {
 
                                 temp /= 2;
                                 wheel.GetComponent<rotate_wheel>().rotation = -temp;
-                                PlayerPrefs.SetInt("daily_deals_chances", PlayerPrefs.GetInt("daily_deals_chances", 0) - 1);
-                                // The tick sound is turned on only when the Sound preference is 0,
-                                // which is also its default.
-                                if (PlayerPrefs.GetInt("Sound", 0) == 0)
-                                wheel.GetComponent<play_tik_tik>().play_tik_tik_sound = true;
+                                wheel.GetComponent<rotate_wheel>().activate_transparent_image(-temp);
 
                             }
                         }

@@ -83,6 +83,18 @@ public class DailyTests
 
 	static int[] Stock() => new[] { PlayerPrefs.GetInt("boost_motion"), Chances, PlayerPrefs.GetInt("slow_motion"), PlayerPrefs.GetInt("Score"), PlayerPrefs.GetInt("Revive_chance") };
 
+	/// <summary>The prize nearest the pointer, checked to be paid into the stock read before the spin.</summary>
+	static int Paid(Menu m, int[] before)
+	{
+		int prize = Nearest(m);
+		int[] gain = { 1, 1, 2, 500, 1, 2, 750, 1 };
+		int[] which = { 0, 1, 2, 3, 4, 0, 3, 2 };
+		int[] after = Stock();
+		for (int k = 0; k < 5; k++)
+			Assert.Equal(before[k] + (k == which[prize] ? gain[prize] : 0), after[k]);
+		return prize;
+	}
+
 	[Fact]
 	public void D3_spin_and_win()
 	{
@@ -105,12 +117,7 @@ public class DailyTests
 		Assert.True(ticked);
 		Assert.False(m.daily.wait_for_touch_again);
 		Assert.False(m.wheel.GetComponent<play_tik_tik>().play_tik_tik_sound);
-		int prize = Nearest(m);
-		int[] gain = { 1, 1, 2, 500, 1, 2, 750, 1 };
-		int[] which = { 0, 1, 2, 3, 4, 0, 3, 2 };
-		int[] after = Stock();
-		for (int k = 0; k < 5; k++)
-			Assert.Equal(before[k] + (k == which[prize] ? gain[prize] : 0), after[k]);
+		int prize = Paid(m, before);
 		Host.Run(0.4f);
 		Assert.Equal("prize " + prize, m.win_text.AllTextRefugee.text);
 		Assert.True(m.wheel.transparent_image.activeSelf);
@@ -121,17 +128,30 @@ public class DailyTests
 	}
 
 	[Fact]
-	public void A_swipe_spins_and_an_empty_stock_shows_no_more()
+	public void D3_swipes_spin_through_the_handler()
 	{
-		Menu m = Wheel(1);
-		Host.Swipe(new Vector2(300, 900), new Vector2(300, 300));
-		Host.Run(0.1f);
-		Assert.InRange(m.wheel.rotation, -300, -290);
-		Assert.Equal(0, Chances);
-		Assert.True(m.wheel.GetComponent<play_tik_tik>().play_tik_tik_sound);
-		for (int i = 0; i < 900 && m.wheel.rotation < -0.5f; i++) Host.Frame();
-		Host.Frame();
-		Assert.Equal("prize " + Nearest(m), m.win_text.message);
+		Menu m = Wheel(2);
+		for (int n = 0; n < 2; n++)
+		{
+			int left = Chances - 1;
+			Host.Swipe(new Vector2(300, 900), new Vector2(300, 300));
+			Host.Run(0.1f);
+			Assert.InRange(m.wheel.rotation, -300, -290);
+			Assert.Equal(left, Chances);
+			int[] before = Stock();
+			Assert.Equal("" + left, m.daily.chances_remm.text);
+			Assert.True(m.wheel.transparent_image.activeSelf);
+			Assert.True(m.wheel.GetComponent<play_tik_tik>().play_tik_tik_sound);
+			m.daily.rotate_wheel();
+			Assert.Equal(left, Chances);
+			Assert.InRange(m.wheel.rotation, -300, -280);
+			Host.Run(2);
+			Assert.InRange(m.wheel.transparent_image.GetComponent<Image>().color.a, 0.01f, 0.9f);
+			for (int i = 0; i < 900 && m.daily.wait_for_touch_again; i++) Host.Frame();
+			Host.Frame();
+			Assert.Equal("prize " + Paid(m, before), m.win_text.message);
+		}
+		PlayerPrefs.SetInt("daily_deals_chances", 0);
 		m.daily.rotate_wheel();
 		Assert.True(m.daily.no_more_daily_deals.activeSelf);
 		Assert.False(m.daily.shine.activeSelf);
