@@ -125,12 +125,12 @@ public class player_speed_and_bend : MonoBehaviour {
 
 			if(current_speed>0)
 			{
-				// Slows by 40 per second. When speed drops to zero or below it is clamped to 0
-				// once and the retry panel opens, and later frames see exactly 0 so the panel does
-				// not open again.
+				// Slows by 40 per second. On the frame the speed drops to zero or below, while
+				// hoMove still has the last frame's speed above 0, it is clamped to 0 and the retry
+				// panel opens once; later frames see hoMove at 0 so the panel does not open again.
 				current_speed-=40*Time.deltaTime;
 			}
-			else if(current_speed!=0)
+			if(current_speed<=0 && hm.speed>0)
 			{
                 current_speed =0;
                 GameObject.Find("Canvas handler").GetComponent<handle_canvas_while_playing>().show_retrive_pallet(string.Empty);
@@ -149,7 +149,7 @@ public class player_speed_and_bend : MonoBehaviour {
 			{
 				current_speed-=30*Time.deltaTime;
 			}
-			else if(current_speed!=0)
+			if(current_speed<=0 && hm.speed>0)
 			{
 				current_speed=0;
 				gameObject.GetComponent<play_animations>().race_over_anim();
@@ -169,7 +169,7 @@ public class player_speed_and_bend : MonoBehaviour {
 			{
 				current_speed-=30*Time.deltaTime;
 			}
-			else if(current_speed!=0)
+			if(current_speed<=0 && hm.speed>0)
 			{
 				current_speed=0;
 				GameObject.Find("Canvas handler").GetComponent<handle_canvas_while_playing>().show_retrive_pallet("Out Of Fuel");

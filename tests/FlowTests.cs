@@ -10,7 +10,6 @@ public class FlowTests
 		Race r = Play.Riding();
 		handle_canvas_while_playing c = r.panels;
 		PlayerPrefs.SetInt("Score", 420);
-		r.path.ChangeSpeed(91.3f);
 		Play.Drop(r, "Static_hurdle");
 		while (!c.Revive_pallet.activeSelf) Host.Frame();
 		Time.timeScale = 0;

@@ -108,11 +108,12 @@ public class HazardTests
 		Assert.Equal(0.015f, r.fuel.fuel_consuption);
 		r.fuel.fuel_consuption = 0.5f;
 		r.fuel.fuel_amount = 1;
-		r.path.ChangeSpeed(92.2f);
 		Host.Run(1);
 		Assert.InRange(r.fuel.fuel_amount, 0.49f, 0.51f);
 		Assert.Equal(r.fuel.fuel_amount, r.fuel.fuel_image.fillAmount);
-		Host.Run(1.1f);
+		Host.Run(0.9f);
+		Assert.Equal(r.bend.straight_speed, r.path.speed);
+		Host.Run(0.2f);
 		Assert.Equal(player_speed_and_bend.state.out_of_fuel, r.bend.current_state);
 		Assert.False(r.fuel.enabled);
 		Assert.False(r.rider.GetComponent<BoxCollider>().isTrigger);

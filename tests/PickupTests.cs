@@ -85,6 +85,7 @@ public class PickupTests
 		Race r = Play.Level();
 		r.path.Pause();
 		r.path.currentPoint = 90;
+		r.fuel.fuel_consuption = 0;
 		r.stars.star_prefeb = Prefab("star");
 		r.stars.total_stars = 1;
 		r.check_points.Checkpoint_prefeb = Prefab("check");

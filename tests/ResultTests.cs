@@ -63,7 +63,6 @@ public class ResultTests
 
 		r = Play.Riding("Level_2");
 		r.stars.reasonof_failed_text.gameObject.SetActive(false);
-		r.path.ChangeSpeed(91.3f);
 		r.bend.lap_complete();
 		Until(() => r.panels.level_complete_mode.activeSelf, 10);
 		Assert.True(r.panels.level_fail_texture.activeSelf);
@@ -112,7 +111,6 @@ public class ResultTests
 		gen.target_generation_points = new[] { r.track.transform.GetChild(60) };
 		gen.prefeb_to_generate = Race.Pickup("Stunt");
 		Host.Frame();
-		r.path.ChangeSpeed(91.3f);
 		for (int i = 0; i < count; i++) Play.Drop(r, "Stunt");
 		return r;
 	}
@@ -141,8 +139,7 @@ public class ResultTests
 			handle_canvas_while_playing.isHealth_Based_level = true;
 			r.panels.required_Health.SetActive(false);
 			r.hits.health = health;
-			r.path.ChangeSpeed(91.3f);
-		r.bend.lap_complete();
+			r.bend.lap_complete();
 			Until(() => r.panels.level_complete_mode.activeSelf, 10);
 			Assert.Equal(health == 4, r.panels.level_complete_texture.activeSelf);
 			Assert.Equal(health == 3, r.panels.required_Health.activeSelf);
