@@ -46,12 +46,14 @@ public class DescriptionTextType : MonoBehaviour {
     }
     
     /// <summary>
-    /// Increments currentMsg but keeps typing the same message, since message is not reassigned.
+    /// Stops the typing under way and types the next message from the start.
     /// </summary>
     void CallAgain()
     {
+        StopAllCoroutines();
         textAdded = "";
         currentMsg++;
+        message = allMessages[currentMsg];
         StartCoroutine(TypeText());
     }
 }

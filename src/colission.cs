@@ -239,6 +239,7 @@ public class colission : MonoBehaviour {
 					Destroy(obj.transform.parent.gameObject);
 					GameObject.FindWithTag("Health").GetComponent<deaactive_health_patch>().inc_health();
 					health=health+1;
+					show_health_perecent();
 					play_death_sound_Script.play_something_got_commentry(2);
 				}
 			}
@@ -357,6 +358,7 @@ public class colission : MonoBehaviour {
 			audio_comp.enabled=true;
 			// The crowd audio source turns off 6 seconds after the last time the rider passes.
 			// Only the most recent source is remembered.
+			CancelInvoke("disable_audio");
 			Invoke("disable_audio",6f);
 		}
 	}

@@ -99,9 +99,8 @@ public class daily_deal_handler : MonoBehaviour {
 					wheel.GetComponent<play_tik_tik>().play_tik_tik_sound = true;
 				}
 			}
-			// This check runs after the decrement, so shine stays on only while two or more
-			// chances remain.
-			if(PlayerPrefs.GetInt("daily_deals_chances",0) > 1)
+			// This check runs after the decrement, so shine stays on while a chance remains.
+			if(PlayerPrefs.GetInt("daily_deals_chances",0) > 0)
 			{
 				shine.SetActive(true);
 			}

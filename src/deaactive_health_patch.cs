@@ -37,6 +37,9 @@ public class deaactive_health_patch : MonoBehaviour {
 		for(int i = 0;i<patches.Length;i++){
 			patches[i].SetActive(false);
 		}
+		if(particles.activeInHierarchy){
+			cancel_invoke();
+		}
 		particles.SetActive(true);
 		Invoke("deactive_particle",3);
 	}

@@ -106,11 +106,12 @@ public class handle_canvas_while_playing : MonoBehaviour
             time_counter.text = temp_lapTime.ToString();
         }
 
-        // Once lapTime reaches 0 the death panel opens with a time-over message, and decrease_time
-        // is no longer called, so lapTime stays at or below 0.
+        // Once lapTime reaches 0 the death panel opens once with a time-over message, and
+        // decrease_time is no longer called, so lapTime stays at or below 0.
         if (lapTime <= 0)
         {
-            death_of_player();
+            if (!death_mode.activeInHierarchy)
+                death_of_player();
             death_message.text = string.Empty + "Time Over";
         }
         else
@@ -324,8 +325,8 @@ public class handle_canvas_while_playing : MonoBehaviour
 
     /// <summary>
     /// Counts the shown score up from the saved Score toward Score plus Obtained_points_comp in
-    /// steps of 100, one step per frame, then saves it and freezes time. Because it steps by 100,
-    /// 1000 plus 250 ends at 1300.
+    /// steps of 100, one step per frame, then saves it and freezes time. The last step stops at the
+    /// total, so 1000 plus 250 ends at 1250.
     /// </summary>
     IEnumerator end_scoring()
     {
@@ -334,7 +335,7 @@ public class handle_canvas_while_playing : MonoBehaviour
         int temp_Current_total = temp_score+temp_Current_score;
         while (temp_score < temp_Current_total)
         {
-            temp_score+=100;
+            temp_score = Mathf.Min(temp_score+100, temp_Current_total);
             score_lev_complete.text= string.Empty+temp_score;
             // WaitForSeconds(0) yields for one frame.
             yield return new WaitForSeconds(0);

@@ -64,7 +64,8 @@ public class lap_complete : MonoBehaviour {
 					level_num_sound.GetComponent<sounds> ().play_game_play_commentry (4);
 				}
 			if (Laps_covered <= total_Laps) {
-				lap_text_comp.text = string.Empty + Laps_covered;
+				if (lap_text_comp)
+					lap_text_comp.text = string.Empty + Laps_covered;
 				global_variable_during_play_mode.update_lane_diff (lane_1_decrease,lane_2_decrease,lane_3_decrease);
 				GameObject.FindWithTag("Player").GetComponent<player_speed_and_bend>().lap_complete_animate_cam_follow();
 				Invoke ("Revert_flag", 3f);

@@ -1,6 +1,6 @@
 /*
- * While play_tik_tik_sound is on, plays the AudioSource in every frame where any of objs is within
- * a threshold distance of distance_from.
+ * While play_tik_tik_sound is on, plays the AudioSource, unless it is still playing, in every frame
+ * where any of objs is within a threshold distance of distance_from.
  */
 using UnityEngine;
 
@@ -28,7 +28,7 @@ public class play_tik_tik : MonoBehaviour {
 		if (play_tik_tik_sound) {
 			for (int i=0; i<objs.Length; i++) {
 				float dist = Vector3.Distance (distance_from.transform.position, objs [i].transform.position);
-				if (dist < min_distt_threshold) {
+				if (dist < min_distt_threshold && !source.isPlaying) {
 					source.Play ();
 				}
 			}

@@ -226,6 +226,12 @@ public class swipe : MonoBehaviour
                                         {
                                             show_boost_hand();
                                         }
+                                        // No motion started (out of stock or on a ramp), so the
+                                        // mode stays normal.
+                                        if (in_normal_state)
+                                        {
+                                            motion_type = 0;
+                                        }
 
                                     }
 
@@ -255,6 +261,12 @@ public class swipe : MonoBehaviour
                                         else
                                         {
                                             show_slowmotion_hand();
+                                        }
+                                        // No motion started (out of stock or on a ramp), so the
+                                        // mode stays normal.
+                                        if (in_normal_state)
+                                        {
+                                            motion_type = 0;
                                         }
 
                                     }
@@ -357,7 +369,8 @@ public class swipe : MonoBehaviour
         {
             check_help_pref();
         }
-        // Lanes sit at -14.5, 0 and 14.5; a step past the edge is undone and move cleared.
+        // Lanes sit at -14.5, 0 and 14.5; a step past the edge is undone, and a slide under way
+        // goes on.
         move_pos -= 14.5f;
         if (move_pos >= -14.5f)
         {
@@ -368,7 +381,6 @@ public class swipe : MonoBehaviour
         }
         else
         {
-            move = false;
             move_pos += 14.5f;
         }
 
@@ -391,7 +403,6 @@ public class swipe : MonoBehaviour
         }
         else
         {
-            move = false;
             move_pos -= 14.5f;
         }
 
@@ -460,8 +471,8 @@ public class swipe : MonoBehaviour
             Invoke("move_normal", 5);
             timer_speed = 2.5f;
             nitro.SetActive(true);
-            // Color takes 0..1 channels, so values above 1 pass straight through.
-            speed_up_down_panel.GetComponent<panel_color>().assign_color(new Color(0, 191, 255));
+            // Deep sky blue (0, 191, 255) in Color's 0..1 channels.
+            speed_up_down_panel.GetComponent<panel_color>().assign_color(new Color(0, 191 / 255f, 1));
             speed_up_down_panel.GetComponent<panel_color>().lock_transparent();
             gameObject.GetComponent<player_speed_and_bend>().boost_up();
 
@@ -531,7 +542,6 @@ public class swipe : MonoBehaviour
         }
         else
         {
-            move = false;
             move_pos += 14.5f;
         }
     }
@@ -547,7 +557,6 @@ public class swipe : MonoBehaviour
         }
         else
         {
-            move = false;
             move_pos -= 14.5f;
         }
     }

@@ -37,6 +37,12 @@ public class ResultTests
 		Assert.Equal("0", c.score_lev_complete.text);
 		Host.Run(0.3f);
 		Assert.Equal(0, Time.timeScale);
+
+		r = Play.Level();
+		r.laps.lap_text = null;
+		Until(() => r.laps.Laps_covered == 2);
+		Host.Run(3.1f);
+		Assert.True(r.laps.finish_lane.activeSelf);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -49,8 +55,8 @@ public class ResultTests
 		r.panels.level_complete();
 		Assert.Equal(0.22f, Time.timeScale);
 		Until(() => Time.timeScale == 0, 10);
-		Assert.Equal("1300", r.panels.score_lev_complete.text);
-		Assert.Equal(1300, PlayerPrefs.GetInt("Score"));
+		Assert.Equal("1250", r.panels.score_lev_complete.text);
+		Assert.Equal(1250, PlayerPrefs.GetInt("Score"));
 
 		r = Play.Riding("Level_2");
 		r.stars.stars_for_this_lap = 1;
@@ -98,6 +104,8 @@ public class ResultTests
 		Until(() => r.panels.death_mode.activeSelf, 111);
 		Assert.Equal("Time Over", r.panels.death_message.text);
 		Assert.Equal("0", r.panels.time_counter.text);
+		Host.Run(1);
+		Assert.Single(Host.Logs.FindAll(l => l == "AdsManager.levelfailed"));
 		Assert.Empty(Host.Errors);
 	}
 

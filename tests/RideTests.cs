@@ -12,14 +12,14 @@ public class RideTests
 		Host.Press(KeyCode.RightArrow);
 		Host.Run(0.1f);
 		Assert.InRange(r.bend.rotation_obj.transform.localEulerAngles.z, 300, 359);
-		Host.Run(1);
-		Assert.InRange(Lane(r), 14, 15.25f);
 		Host.Press(KeyCode.RightArrow);
 		Host.Run(1);
 		Assert.InRange(Lane(r), 14, 15.25f);
 		r.parent.GetComponent<Handle_child_Behavior>().swap_left();
 		Host.Run(1);
 		Assert.InRange(Lane(r), -0.5f, 0.75f);
+		r.parent.GetComponent<Handle_child_Behavior>().swap_left();
+		Host.Run(0.1f);
 		r.parent.GetComponent<Handle_child_Behavior>().swap_left();
 		Host.Run(1);
 		Assert.InRange(Lane(r), -15.25f, -14);
