@@ -226,12 +226,6 @@ public class swipe : MonoBehaviour
                                         {
                                             show_boost_hand();
                                         }
-                                        // No motion started (out of stock or on a ramp), so the
-                                        // mode stays normal.
-                                        if (in_normal_state)
-                                        {
-                                            motion_type = 0;
-                                        }
 
                                     }
 
@@ -262,16 +256,16 @@ public class swipe : MonoBehaviour
                                         {
                                             show_slowmotion_hand();
                                         }
-                                        // No motion started (out of stock or on a ramp), so the
-                                        // mode stays normal.
-                                        if (in_normal_state)
-                                        {
-                                            motion_type = 0;
-                                        }
 
                                     }
 
                                 }
+                            }
+                            // A swipe that started no motion (out of stock or on a ramp) leaves
+                            // the mode normal.
+                            if (in_normal_state)
+                            {
+                                motion_type = 0;
                             }
                         }
 
