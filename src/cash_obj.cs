@@ -1,6 +1,6 @@
 /*
  * Spawns cash pickups on the track ahead of the player and counts the ones collected. Start places
- * the first pickup, and gen_Checkpoint then re-invokes itself after a random whole-second delay
+ * the first pickup, and gen_cash then re-invokes itself after a random whole-second delay
  * until Total_cash pickups exist. Each pickup lands 20 to 40 waypoints beyond the player's current
  * hoMove waypoint, wrapping round the waypoint list, in one of three lanes. Code elsewhere calls
  * got_Check_point once per collected pickup, and cash_obj_cleared and the getters report progress.
@@ -63,7 +63,7 @@ public class cash_obj : MonoBehaviour {
 		// Integer Random.Range excludes the upper bound, so time_range 10 gives a delay of 8 to 11
 		// seconds.
 		time_to_generate=Random.Range (time_range-2, time_range+2);
-		Invoke ("gen_Checkpoint", time_to_generate);
+		Invoke ("gen_cash", time_to_generate);
 	}
 
 	public void got_Check_point()
@@ -98,7 +98,7 @@ public class cash_obj : MonoBehaviour {
 		time_range-=2;
 	}
 
-	private void gen_Checkpoint()
+	private void gen_cash()
 	{
 		if (cash_gen < Total_cash) {
 						int temp = player.GetComponent<hoMove>().currentPoint;
@@ -121,7 +121,7 @@ public class cash_obj : MonoBehaviour {
 						cash_gen += 1;
 		
 						time_to_generate = Random.Range (time_range - 2, time_range + 2);
-						Invoke ("gen_Checkpoint", time_to_generate);
+						Invoke ("gen_cash", time_to_generate);
 				}
 	}
 

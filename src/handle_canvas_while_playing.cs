@@ -261,11 +261,11 @@ public class handle_canvas_while_playing : MonoBehaviour
         level_fail_texture.SetActive(false);
         // Reads the last character of the scene name as a digit, where '0' is 48: for "Level_3" it
         // gets 51 - 48 + 1 = 4 and stores level_4 = 1. Only a single trailing digit is read.
-        int civi = Application.loadedLevelName[Application.loadedLevelName.Length - 1];
-        civi -= 48;
-        civi++;
+        int next_level_num = Application.loadedLevelName[Application.loadedLevelName.Length - 1];
+        next_level_num -= 48;
+        next_level_num++;
 
-        PlayerPrefs.SetInt("level_" + civi, 1);
+        PlayerPrefs.SetInt("level_" + next_level_num, 1);
         
         PlayerPrefs.SetInt("boost_motion", PlayerPrefs.GetInt("boost_motion", 0) + 1);
         PlayerPrefs.SetInt("slow_motion", PlayerPrefs.GetInt("slow_motion", 0) + 1);
@@ -307,7 +307,7 @@ public class handle_canvas_while_playing : MonoBehaviour
         // count-up, which freezes time itself when done; other levels freeze after 0.25 s.
         if (Application.loadedLevelName == "Level_4")
         {
-            Invoke("corotine_", 0.9f);
+            Invoke("start_end_scoring", 0.9f);
             Time.timeScale = 0.22f;
         }
         else {
@@ -318,7 +318,7 @@ public class handle_canvas_while_playing : MonoBehaviour
     }
 
 
-    void corotine_()
+    void start_end_scoring()
     {
         StartCoroutine("end_scoring");
     }
@@ -481,11 +481,11 @@ public class handle_canvas_while_playing : MonoBehaviour
         handle_intro_and_play.ist_time = true;
         global_variable_during_play_mode.reset();
         Time.timeScale = 1;
-        int civi = Application.loadedLevelName[Application.loadedLevelName.Length - 1];
-        civi -= 48;
-        civi++;
+        int next_level_num = Application.loadedLevelName[Application.loadedLevelName.Length - 1];
+        next_level_num -= 48;
+        next_level_num++;
         if (Application.loadedLevel <= 4)
-            PlayerPrefs.SetInt("level_" + civi, 1);
+            PlayerPrefs.SetInt("level_" + next_level_num, 1);
         else
             Debug.Log("level 3");
         Application.LoadLevel("menu");

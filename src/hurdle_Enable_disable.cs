@@ -152,10 +152,10 @@ public class hurdle_Enable_disable : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// again_flag keeps the reshuffle from firing every frame while the player stays within 10
-		// units; abc re-arms it 10 seconds later.
+		// units; rearm_again_flag re-arms it 10 seconds later.
 		if (Vector3.Distance (player.transform.position, readjust_using_this_obj.transform.position) < 10f && again_flag) {
 			again_flag = false;
-			Invoke ("abc", 10f);
+			Invoke ("rearm_again_flag", 10f);
 			re_adjust ();
 		}
 	}
@@ -348,7 +348,7 @@ public class hurdle_Enable_disable : MonoBehaviour {
 		re_adjust_fueling.GetComponent<fuel_generation> ().generate ();
 	}
 
-	void abc()
+	void rearm_again_flag()
 	{
 		again_flag = true;
 	}

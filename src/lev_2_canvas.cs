@@ -13,10 +13,10 @@ public class lev_2_canvas : MonoBehaviour {
 		num = 0;
 		three_two_one[num].SetActive(true);
 		
-		Invoke("abc",2.0f);
+		Invoke("show_next_count",2.0f);
 	}
 	
-	void abc(){
+	void show_next_count(){
 		// Moves on through index 3, so the array needs four entries; at num 3 it stops and that
 		// entry stays shown.
 		if(num<=2) {
@@ -25,7 +25,7 @@ public class lev_2_canvas : MonoBehaviour {
 			num++;
 			three_two_one[num].SetActive(true);
 			
-			Invoke("abc",2.0f);
+			Invoke("show_next_count",2.0f);
 		}
 	}
 }

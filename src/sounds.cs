@@ -51,11 +51,11 @@ public class sounds : MonoBehaviour
         got_somthing_sound_obj_source = got_somthing_sound_obj.GetComponent<AudioSource>();
 
         // First commentary clip plays one second after start.
-        Invoke("abc", 1);
+        Invoke("play_first_commentry", 1);
     
     }
 
-    void abc()
+    void play_first_commentry()
     {
         play_game_play_commentry(0);
     }

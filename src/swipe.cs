@@ -408,34 +408,34 @@ public class swipe : MonoBehaviour
     /// </summary>
     bool return_ifRamp()
     {
-        int x = hoMove_points.currentPoint;
-        bool z = true;
+        int point = hoMove_points.currentPoint;
+        bool off_ramp = true;
         if (this_levelName == "Level_1" || this_levelName == "Level_2")
         {
-            if (x == 9 || x == 10 || x == 11 || x == 12 || x == 13 || x == 14 || x == 25 || x == 26 || x == 27 || x == 28 || x == 29 || x == 30 ||
-                x == 49 || x== 50 || x == 51 || x ==  52 || x  == 53
-                || x == 76 || x == 77 || x == 78 || x == 79 )
+            if (point == 9 || point == 10 || point == 11 || point == 12 || point == 13 || point == 14 || point == 25 || point == 26 || point == 27 || point == 28 || point == 29 || point == 30 ||
+                point == 49 || point== 50 || point == 51 || point ==  52 || point  == 53
+                || point == 76 || point == 77 || point == 78 || point == 79 )
             {
-                z = false;
+                off_ramp = false;
             }
             else
             {
-                z = true;
+                off_ramp = true;
             }
         }
         else if (this_levelName == "Level_4")
         {
-            if (x == 41 || x == 42 || x == 43 || x == 44 || x == 45 || x == 46 || x == 47 || x == 48 || x == 79 || x == 80 || x ==81 || x ==82 ||
-               x == 83 || x==84 || x == 85 || x==86 || x == 131 || x == 132 || x == 133 || x == 134)
+            if (point == 41 || point == 42 || point == 43 || point == 44 || point == 45 || point == 46 || point == 47 || point == 48 || point == 79 || point == 80 || point ==81 || point ==82 ||
+               point == 83 || point==84 || point == 85 || point==86 || point == 131 || point == 132 || point == 133 || point == 134)
             {
-                z = false;
+                off_ramp = false;
             }
             else
             {
-                z = true;
+                off_ramp = true;
             }
         }
-        return z;
+        return off_ramp;
     }
 
     void move_fast()
