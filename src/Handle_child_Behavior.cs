@@ -27,25 +27,25 @@ public class Handle_child_Behavior : MonoBehaviour
             heavy.transform.FindChild("heavy_parnt/heavy/biker-v3").GetComponent<Renderer>().material.mainTexture = biker_texture[4];
             // When at_intro is set the fuel change is skipped, so the intro version of this object
             // needs no fueling component.
-            if (!at_intro) base.gameObject.GetComponent<fueling>().fuel_consuption =0.0135f;
+            if (!at_intro) gameObject.GetComponent<fueling>().fuel_consuption =0.0135f;
         }
         else if (PlayerPrefs.GetInt("Player", 0) == 4)
         {
             heavy.transform.FindChild("heavy_parnt/heavy/bike_crb").GetComponent<Renderer>().material.mainTexture = bike_texture[3];
             heavy.transform.FindChild("heavy_parnt/heavy/biker-v3").GetComponent<Renderer>().material.mainTexture = biker_texture[3];
-            if (!at_intro) base.gameObject.GetComponent<fueling>().fuel_consuption = 0.0135f;
+            if (!at_intro) gameObject.GetComponent<fueling>().fuel_consuption = 0.0135f;
         }
         else if (PlayerPrefs.GetInt("Player", 0) == 3)
         {
             heavy.transform.FindChild("heavy_parnt/heavy/bike_crb").GetComponent<Renderer>().material.mainTexture = bike_texture[2];
             heavy.transform.FindChild("heavy_parnt/heavy/biker-v3").GetComponent<Renderer>().material.mainTexture = biker_texture[2];
-            if (!at_intro) base.gameObject.GetComponent<fueling>().fuel_consuption = 0.015f;
+            if (!at_intro) gameObject.GetComponent<fueling>().fuel_consuption = 0.015f;
         }
         else if (PlayerPrefs.GetInt("Player", 0) == 2)
         {
             heavy.transform.FindChild("heavy_parnt/heavy/bike_crb").GetComponent<Renderer>().material.mainTexture = bike_texture[1];
             heavy.transform.FindChild("heavy_parnt/heavy/biker-v3").GetComponent<Renderer>().material.mainTexture = biker_texture[1];
-            if (!at_intro) base.gameObject.GetComponent<fueling>().fuel_consuption = 0.0135f;
+            if (!at_intro) gameObject.GetComponent<fueling>().fuel_consuption = 0.0135f;
         }
         else 
         {

@@ -11,7 +11,7 @@ public class Select_bike : MonoBehaviour {
 	public  void Start () {
 		// Takes the parent name's last character as a digit; subtracting 48, the character code of
 		// '0', turns e.g. "track2" into 2.
-		track_num = base.gameObject.transform.parent.name [base.gameObject.transform.parent.name.Length-1];
+		track_num = gameObject.transform.parent.name [gameObject.transform.parent.name.Length-1];
 		track_num -= 48;
 		heavy.SetActive(false);
 		// Range(0, 1) always returns 0, so the heavy bike is always shown.
@@ -21,13 +21,13 @@ public class Select_bike : MonoBehaviour {
 			// The bike texture is picked from indices 5 to 9, so the bike array needs at least ten
 			// entries.
 			temp = UnityEngine.Random.Range (5, 10);
-			GameObject.Find(base.gameObject.transform.parent.gameObject.name+"/"+base.gameObject.transform.name+"/"+heavy.transform.name+"/heavy/bike_crb").GetComponent<Renderer>().material = bike_mat;
-			GameObject.Find(base.gameObject.transform.parent.gameObject.name+"/"+base.gameObject.transform.name+"/"+heavy.transform.name+"/heavy/bike_crb").GetComponent<Renderer>().material.mainTexture = bike [temp];
+			GameObject.Find(gameObject.transform.parent.gameObject.name+"/"+gameObject.transform.name+"/"+heavy.transform.name+"/heavy/bike_crb").GetComponent<Renderer>().material = bike_mat;
+			GameObject.Find(gameObject.transform.parent.gameObject.name+"/"+gameObject.transform.name+"/"+heavy.transform.name+"/heavy/bike_crb").GetComponent<Renderer>().material.mainTexture = bike [temp];
 
 			temp = UnityEngine.Random.Range (0, 10);
 			heavy.GetComponent<Show_turning_heavy> ().enabled = true;
-			GameObject.Find(base.gameObject.transform.parent.gameObject.name+"/"+base.gameObject.transform.name+"/"+heavy.transform.name+"/heavy/biker-v3").GetComponent<Renderer>().material=biker_mat;
-			GameObject.Find(base.gameObject.transform.parent.gameObject.name+"/"+base.gameObject.transform.name+"/"+heavy.transform.name+"/heavy/biker-v3").GetComponent<Renderer>().material.mainTexture = biker [temp];
+			GameObject.Find(gameObject.transform.parent.gameObject.name+"/"+gameObject.transform.name+"/"+heavy.transform.name+"/heavy/biker-v3").GetComponent<Renderer>().material=biker_mat;
+			GameObject.Find(gameObject.transform.parent.gameObject.name+"/"+gameObject.transform.name+"/"+heavy.transform.name+"/heavy/biker-v3").GetComponent<Renderer>().material.mainTexture = biker [temp];
 			// The track digit picks the lane: 1 is -14.5, 2 is centre, and any other value is
 			// +14.5.
 			if (track_num == 1) {

@@ -49,7 +49,7 @@ public class Stars_handler : MonoBehaviour {
 		} else {
 			z_pos = 14.50f;
 		}
-		obj = (GameObject)Instantiate (star_prefeb);
+		obj = Instantiate (star_prefeb);
 		obj.transform.position = new Vector3 (pos.transform.position.x, pos.transform.position.y + 1.50f, pos.transform.position.z - z_pos);
 		obj.transform.eulerAngles = Vector3.zero;
 		stars_gen++;
@@ -135,7 +135,7 @@ public class Stars_handler : MonoBehaviour {
 			} else {
 				z_pos = 14.50f;
 			}
-			obj = (GameObject)Instantiate (star_prefeb);
+			obj = Instantiate (star_prefeb);
 			obj.transform.position = new Vector3 (pos.transform.position.x, pos.transform.position.y + 1.50f, pos.transform.position.z - z_pos);
 			obj.transform.eulerAngles = Vector3.zero;
 			stars_gen++;

@@ -55,7 +55,7 @@ public class cash_obj : MonoBehaviour {
 			z_pos=14.5f;
 		}
 		
-		obj=(GameObject)Instantiate (cash_prefeb);
+		obj=Instantiate (cash_prefeb);
 		obj.transform.position=new Vector3(pos.transform.position.x, pos.transform.position.y+6.75f, pos.transform.position.z-z_pos);
 		obj.transform.eulerAngles=new Vector3(270, pos.eulerAngles.y, pos.eulerAngles.z);
 		cash_gen+=1;
@@ -115,7 +115,7 @@ public class cash_obj : MonoBehaviour {
 								z_pos = 14.5f;
 						}
 
-						obj = (GameObject)Instantiate (cash_prefeb);
+						obj = Instantiate (cash_prefeb);
 						obj.transform.position = new Vector3 (pos.transform.position.x, pos.transform.position.y + 6.75f, pos.transform.position.z - z_pos);
 						obj.transform.eulerAngles = new Vector3 (270, pos.eulerAngles.y, pos.eulerAngles.z);
 						cash_gen += 1;

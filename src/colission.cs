@@ -370,8 +370,7 @@ public class colission : MonoBehaviour {
 		if(ishealth_level)
 		{
 			float health_val=health;
-			float total=0;
-			total=((health_val/ (float)total_health) *100 );
+			float total=((health_val/ total_health) *100 );
 			if(health_percent_text)
 			{
 				health_percent_text.text=total.ToString();

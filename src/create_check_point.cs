@@ -55,7 +55,7 @@ public class create_check_point : MonoBehaviour {
 			z_pos=14.5f;
 		}
 		
-		obj=(GameObject)Instantiate (Checkpoint_prefeb);
+		obj=Instantiate (Checkpoint_prefeb);
 		obj.transform.position=new Vector3(pos.transform.position.x, pos.transform.position.y+10.5f, pos.transform.position.z-z_pos);
 		// The pickup takes the waypoint's y and z rotation, with x fixed at 270.
 		obj.transform.eulerAngles=new Vector3(270, pos.eulerAngles.y, pos.eulerAngles.z);
@@ -115,7 +115,7 @@ public class create_check_point : MonoBehaviour {
 								z_pos = 14.5f;
 						}
 
-						obj = (GameObject)Instantiate (Checkpoint_prefeb);
+						obj = Instantiate (Checkpoint_prefeb);
 						obj.transform.position = new Vector3 (pos.transform.position.x, pos.transform.position.y + 10.5f, pos.transform.position.z - z_pos);
 						obj.transform.eulerAngles = new Vector3 (270, pos.eulerAngles.y, pos.eulerAngles.z);
 						checkpoint_gen += 1;

@@ -89,7 +89,7 @@ public class daily_deal_handler : MonoBehaviour {
 				wait_for_touch_again = true;
 				// Integer Random.Range excludes its upper bound, so the spin is a whole number
 				// from 200 to 499, negated before use.
-				float temp = (float)Random.Range(200,500);
+				float temp = Random.Range(200,500);
 				wheel.GetComponent<rotate_wheel>().rotation = -temp;
 				wheel.GetComponent<rotate_wheel>().activate_transparent_image(-temp);
 				PlayerPrefs.SetInt("daily_deals_chances",  PlayerPrefs.GetInt("daily_deals_chances",0) -1);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Collections;
 
 /// <summary>
 /// Fades the black image out at change per second, then deactivates it.

@@ -81,7 +81,7 @@ public class lap_complete : MonoBehaviour {
 		flag = false;
 		if (Laps_covered > total_Laps) {
 			GameObject.FindWithTag("Player").GetComponent<player_speed_and_bend>().lap_complete();
-			base.gameObject.SetActive (false);
+			gameObject.SetActive (false);
 		} else if (Laps_covered == total_Laps) {
 			finish_lane.SetActive (true);
 			continue_lane.SetActive (false);

@@ -15,7 +15,7 @@ public class move_camfollow_at_turn : MonoBehaviour {
 		private int timer;
 		// Use this for initialization
 		void Start () {
-			hm=(hoMove)homove_obj.transform.GetComponent(typeof(hoMove));
+			hm=homove_obj.GetComponent<hoMove>();
 			// Start overwrites any Inspector values of both angles.
 			rotate_angle_r=45;
 			rotate_angle_l=315;

@@ -30,7 +30,7 @@ public class panel_color : MonoBehaviour {
 		}
 	
 	// Alpha may end slightly below 0.
-	this_image.color = new Color ((float)this_image.color.r, (float)this_image.color.g, (float)this_image.color.b, alpha); 
+	this_image.color = new Color (this_image.color.r, this_image.color.g, this_image.color.b, alpha); 
 	
 	}
 	}

@@ -45,7 +45,7 @@ public class player_intro_anim : MonoBehaviour {
 	/// </summary>
 	IEnumerator move_obj(){
 		float obj_z = 158.8f;
-		while((float)obj_z>13.5f)
+		while(obj_z>13.5f)
 		{
 			obj_z-=1;
 			cam_follow.transform.localPosition = new Vector3(0,3.3f,obj_z);

@@ -34,7 +34,7 @@ public class random_anim_at_start : MonoBehaviour {
 		array_index = 0;
 		
 		animations = new string[total_anim];		// Generate array of strings to have Animation attached to this object
-		((BoxCollider)(transform.gameObject.transform.parent.GetComponent (typeof(BoxCollider)))).isTrigger = false;
+		transform.parent.GetComponent<BoxCollider>().isTrigger = false;
 
 		// Names are stored in the order the Animation component enumerates its states. The random
 		// index later spans all total_anim slots, so total_anim should not exceed the number of
@@ -85,8 +85,8 @@ public class random_anim_at_start : MonoBehaviour {
 	}
 
 	private void can_collide(){
-		transform.gameObject.transform.parent.GetComponent<colission>().get_health_bar();
-		((BoxCollider)(transform.gameObject.transform.parent.GetComponent (typeof(BoxCollider)))).isTrigger = true;
+		transform.parent.GetComponent<colission>().get_health_bar();
+		transform.parent.GetComponent<BoxCollider>().isTrigger = true;
 	}
 
 	public void lap_complete_anim(){

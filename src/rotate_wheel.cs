@@ -34,7 +34,7 @@ public class rotate_wheel : MonoBehaviour {
             // -500 with a decrease of 0.8 the wheel stops after about 625 frames.
             rotation += decrease;
 			transform.Rotate (0, 0, rotation * Time.deltaTime);
-			((transparent_image.GetComponent<UnityEngine.UI.Image>())).color=new Vector4(1.0f,1.0f,1.0f,MapInterval(rotation, Low_end, -10f, 0f, 1f));
+			transparent_image.GetComponent<UnityEngine.UI.Image>().color=new Vector4(1.0f,1.0f,1.0f,MapInterval(rotation, Low_end, -10f, 0f, 1f));
 		}
         else if (wheel_is_rotated)
         {

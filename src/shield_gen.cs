@@ -46,7 +46,7 @@ public class shield_gen : MonoBehaviour {
 			z_pos=14.5f;
 		}
 		
-		obj=(GameObject)Instantiate (Health_prefeb);
+		obj=Instantiate (Health_prefeb);
 		// Unlike cash and checkpoints, the shield ignores the waypoint's rotation.
 		obj.transform.eulerAngles=new Vector3(0, 0, 0);
 		obj.transform.position=new Vector3(pos.transform.position.x, pos.transform.position.y+2, pos.transform.position.z-z_pos);
