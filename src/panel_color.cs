@@ -2,31 +2,30 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Despite its name, increase_alpha fades the image out at 0.35 alpha per second until alpha
-/// reaches 0.
+/// While fade_out is set, the image fades out at 0.35 alpha per second until alpha reaches 0.
 /// </summary>
 public class panel_color : MonoBehaviour {
 	
-	bool increase_alpha;
+	bool fade_out;
 	float alpha;
 	
 	Image this_image;
 	// Use this for initialization
 	void Start () {
-		increase_alpha = false;
+		fade_out = false;
 		this_image = gameObject.GetComponent<Image>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
-	if(increase_alpha){
+	if(fade_out){
 	alpha = this_image.color.a;
 	
 		if(alpha>0)
 			alpha-= 0.35f*Time.deltaTime;
 		else{
-			increase_alpha = false;
+			fade_out = false;
 		}
 	
 	// Alpha may end slightly below 0.
@@ -41,10 +40,10 @@ public class panel_color : MonoBehaviour {
 		this_image.color = new Color (c.r, c.g, c.b,0.15f);
 	}
 	public void make_transparent(){
-		increase_alpha = true;
+		fade_out = true;
 	}
 	
 	public void lock_transparent(){
-		increase_alpha = false;
+		fade_out = false;
 	}
 }
